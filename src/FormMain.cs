@@ -210,6 +210,8 @@ namespace BelneVel.DseRdw
 
 		public void ShowUserControl( MyUserControl uc )
 		{
+			if ( panelView.Controls.Count != 0 )
+				panelView.Controls[ 0 ].Visible = false;
 			panelView.Controls.Clear();
 			panelView.Controls.Add( uc );
 			panelView.Controls[ 0 ].Visible = true;
@@ -284,7 +286,7 @@ namespace BelneVel.DseRdw
 					menuKeyBar.m_mITestNone.Checked = true;
 				if ( Krc.Type == Krc.EType.Krc1 )
 					menuKeyBar.m_mITestKrc1.Checked = true;
-				if ( Krc.Type == Krc.EType.Krc1Add )
+				if ( Krc.Type == Krc.EType.Krc1a )
 					menuKeyBar.m_mITestKrc1a.Checked = true;
 				if ( Krc.Type == Krc.EType.Krc2 )
 					menuKeyBar.m_mITestKrc2.Checked = true;
@@ -328,7 +330,7 @@ namespace BelneVel.DseRdw
 					menuKeyBar.m_mITestFirstRdw1.Checked = true;
 				if ( Rdw.FirstType == Rdw.EType.Rdw2 )
 					menuKeyBar.m_mITestFirstRdw2.Checked = true;
-				if ( Rdw.FirstType == Rdw.EType.Rdw3 )
+				if ( Rdw.FirstType == Rdw.EType.RdwSafe )
 					menuKeyBar.m_mITestFirstRdwSafe.Checked = true;
 				
 				// Rdw2
@@ -338,7 +340,7 @@ namespace BelneVel.DseRdw
 					menuKeyBar.m_mITestSecondRdw1.Checked = true;
 				if ( Rdw.SecondType == Rdw.EType.Rdw2 )
 					menuKeyBar.m_mITestSecondRdw2.Checked = true;
-				if ( Rdw.SecondType == Rdw.EType.Rdw3 )
+				if ( Rdw.SecondType == Rdw.EType.RdwSafe )
 					menuKeyBar.m_mITestSecondRdwSafe.Checked = true;
 			}
 		}
@@ -510,7 +512,7 @@ namespace BelneVel.DseRdw
 			// 
 			this.panelMenuKey.Dock = System.Windows.Forms.DockStyle.Top;
 			this.panelMenuKey.Name = "panelMenuKey";
-			this.panelMenuKey.Size = new System.Drawing.Size(632, 20);
+			this.panelMenuKey.Size = new System.Drawing.Size(632, 26);
 			this.panelMenuKey.TabIndex = 6;
 			// 
 			// statusBarPanelVersion

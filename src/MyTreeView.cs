@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Reflection;
 //*==============================================================**
-using DseRdwLib;
 //*==============================================================**
 namespace BelneVel.DseRdw
 {

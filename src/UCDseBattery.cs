@@ -27,7 +27,7 @@ namespace BelneVel.DseRdw
 
         private UCDseBattery()
         {
-            hwType = HWType.Battery;
+            hwType = HWType.DSE;
 
             InitializeComponent();
 

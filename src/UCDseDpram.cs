@@ -35,7 +35,7 @@ namespace BelneVel.DseRdw
 		#region Constructor, Dispose
 		private UCDseDpram()
 		{
-      hwType = HWType.Dse;
+      hwType = HWType.DSE;
 
 			InitializeComponent();
       

@@ -37,7 +37,7 @@ namespace BelneVel.DseRdw
 		#region Constructor, Dispose
 		private UCDseInformation()
 		{
-      hwType = HWType.Dse;
+      hwType = HWType.DSE;
 
 			InitializeComponent();
       
@@ -98,10 +98,10 @@ namespace BelneVel.DseRdw
         {
           switch ( Dse.FirstType )
           {
-            case Dse.EType.DseAT:  textBoxDseHardware.Text = "DSE AT"; break;
+            case Dse.EType.At:  textBoxDseHardware.Text = "DSE AT"; break;
             // Only the IBS variant adds the processor version to the hardware name.
-            case Dse.EType.DseIS:  textBoxDseHardware.Text = "DSE IBS " + Dse.FirstProcessorVersion; break;
-            case Dse.EType.DsePB:  textBoxDseHardware.Text = "DSE PB"; break;
+            case Dse.EType.Ibs:  textBoxDseHardware.Text = "DSE IBS " + Dse.FirstProcessorVersion; break;
+            case Dse.EType.Pb:  textBoxDseHardware.Text = "DSE PB"; break;
             default:  textBoxDseHardware.Text = FormMain.GetLangString( "keyInfoDseUnknown" ); break; 
           }
         }
@@ -124,10 +124,10 @@ namespace BelneVel.DseRdw
         {
           switch ( Dse.SecondType )
           {
-            case Dse.EType.DseAT:  textBoxDseHardware.Text = "DSE AT"; break;
+            case Dse.EType.At:  textBoxDseHardware.Text = "DSE AT"; break;
             // Same mapping as for the first board, read from the second-board values.
-            case Dse.EType.DseIS:  textBoxDseHardware.Text = "DSE IBS " + Dse.SecondProcessorVersion; break;
-            case Dse.EType.DsePB:  textBoxDseHardware.Text = "DSE PB"; break;
+            case Dse.EType.Ibs:  textBoxDseHardware.Text = "DSE IBS " + Dse.SecondProcessorVersion; break;
+            case Dse.EType.Pb:  textBoxDseHardware.Text = "DSE PB"; break;
             default:  textBoxDseHardware.Text = FormMain.GetLangString( "keyInfoDseUnknown" ); break;
           }
         }

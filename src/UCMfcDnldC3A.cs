@@ -43,7 +43,7 @@ namespace BelneVel.DseRdw
 		/// </summary>
 		private UCMfcDnldC3A()
 		{
-			hwType = HWType.C3;
+			hwType = HWType.MFC;
 
 			InitializeComponent();
 			InitializeTimer(null);

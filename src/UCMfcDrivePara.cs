@@ -38,7 +38,7 @@ namespace BelneVel.DseRdw
 
 		private UCMfcDrivePara()
 		{
-			hwType = HWType.C3;
+			hwType = HWType.MFC;
 
 			InitializeComponent();
 			InitializeTimer(null);

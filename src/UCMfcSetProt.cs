@@ -33,7 +33,7 @@ namespace BelneVel.DseRdw {
 		private static MyUserControl instance = null;
 
 		private UCMfcSetProt() {
-			hwType = HWType.TYPE_6D_SISCC_FRONTEND;
+			hwType = HWType.MFC;
 			InitializeComponent();
 			InitializeTimer(null);
 		}

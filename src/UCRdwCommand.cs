@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using BelneVel.DseRdwLib;
 
 namespace BelneVel.DseRdw
 {
@@ -27,10 +26,10 @@ namespace BelneVel.DseRdw
 		//--- C'tor ---
 		private UCRdwCommand()
 		{
-			hwType = HWType.DselNx;
+			hwType = HWType.RDW;
 
 			InitializeComponent();
-			InitializeTimer();
+			InitializeTimer(null);
 
 			PopulateComboBoxCommand();
 		}

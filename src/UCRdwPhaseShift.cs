@@ -21,7 +21,7 @@ namespace BelneVel.DseRdw
 
 		private UCRdwPhaseShift()
 		{
-			hwType		= HWType.COM;
+			hwType		= HWType.RDW;
 			InitializeComponent();
 			InitializeTimer(null);
 		}

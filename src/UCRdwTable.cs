@@ -26,7 +26,7 @@ namespace BelneVel.DseRdw
 
 		private UCRdwTable()
 		{
-			hwType		= HWType.COM;
+			hwType		= HWType.RDW;
 			InitializeComponent();
 			InitializeTimer(new EventHandler(OnTimer));
 

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using BelneVel.DseRdwLib;
 
 namespace BelneVel.DseRdw
 {
@@ -145,19 +144,19 @@ namespace BelneVel.DseRdw
                     tBMfcType.Text = FormMain.GetLangString("keyInfoUnknown");
                     tBMfcType.BackColor = Color.Red;
                     break;
-                case Mfc.EType.V1:
+                case Mfc.EType.Mfc1:
                     // The port is shown in hex, for example a base address of 768 becomes "Port:
                     // 0x300".
                     tBMfcType.Text = "MFC 1 (V" + Mfc.SwVersion + ") " +
                                      "Port: 0x" + Mfc.BaseAddress.ToString("X");
                     tBMfcType.BackColor = Color.GreenYellow;
                     break;
-                case Mfc.EType.V2:
+                case Mfc.EType.Mfc2:
                     tBMfcType.Text = "MFC 2 (V" + Mfc.SwVersion + ") " +
                                      "Port: 0x" + Mfc.BaseAddress.ToString("X");
                     tBMfcType.BackColor = Color.GreenYellow;
                     break;
-                case Mfc.EType.V3:
+                case Mfc.EType.MfcPlus:
                     tBMfcType.Text = "MFC 3 (V" + Mfc.SwVersion + ") " +
                                      "Port: 0x" + Mfc.BaseAddress.ToString("X");
                     tBMfcType.BackColor = Color.GreenYellow;
@@ -181,15 +180,15 @@ namespace BelneVel.DseRdw
                         m_strDse1 = "keyInfoDseUnknown";
                         tBDse1.BackColor = Color.Yellow;
                         break;
-                    case Dse.EType.AT:
+                    case Dse.EType.At:
                         m_strDse1 = "DSE AT";
                         tBDse1.BackColor = Color.GreenYellow;
                         break;
-                    case Dse.EType.IBS:
+                    case Dse.EType.Ibs:
                         m_strDse1 = "DSE IBS " + Dse.FirstProcessorVersion;
                         tBDse1.BackColor = Color.GreenYellow;
                         break;
-                    case Dse.EType.PB:
+                    case Dse.EType.Pb:
                         m_strDse1 = "DSE PB";
                         tBDse1.BackColor = Color.GreenYellow;
                         break;
@@ -273,15 +272,15 @@ namespace BelneVel.DseRdw
                         m_strDse2 = "keyInfoDseUnknown";
                         tBDse2.BackColor = Color.Yellow;
                         break;
-                    case Dse.EType.AT:
+                    case Dse.EType.At:
                         m_strDse2 = "DSE AT";
                         tBDse2.BackColor = Color.GreenYellow;
                         break;
-                    case Dse.EType.IBS:
+                    case Dse.EType.Ibs:
                         m_strDse2 = "DSE IBS " + Dse.SecondProcessorVersion;
                         tBDse2.BackColor = Color.GreenYellow;
                         break;
-                    case Dse.EType.PB:
+                    case Dse.EType.Pb:
                         m_strDse2 = "DSE PB";
                         tBDse2.BackColor = Color.GreenYellow;
                         break;
@@ -387,7 +386,7 @@ namespace BelneVel.DseRdw
         /// Requests the information about the hardware and
         /// updates the System Information user control
         /// </summary>
-        private void GetSystemInfo()
+        public void GetSystemInfo()
         {
             ((FormMain)Parent.Parent).SetStatus("keyStatusStandBy");
 
