@@ -13,6 +13,7 @@ namespace BelneVel.DseRdw
     //***********************************
     private   FormMain  m_formMain;
     private   int       m_nWidth;
+    private   bool      m_bClearing;
     //***********************************
 
     //==================================================================
@@ -491,7 +492,10 @@ namespace BelneVel.DseRdw
     //****************************
     {
       //-----------------------
+      // Under Mono, clearing selects each next node in turn; that must not open its page
+      m_bClearing = true;
       this.Nodes.Clear();
+      m_bClearing = false;
       //--------------------------------
       this.Nodes.Add( this.SystemInfo );
       //--------------------------------
@@ -544,6 +548,7 @@ namespace BelneVel.DseRdw
     {
       //---------------------------
       base.OnAfterSelect (e);
+      if (m_bClearing) return;
       //---------------------------
       MyTreeNode node = (MyTreeNode) e.Node;
       //---------------------------

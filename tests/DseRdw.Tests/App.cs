@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using BelneVel.DseRdw;
@@ -12,6 +13,8 @@ namespace DseRdw.Tests
 	{
 		private static FormMain m_formMain;
 
+		public static readonly string Folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "DseRdw.Tests")).FullName;
+
 		/// <summary>
 		/// A new main window on the shipped hardware, in user mode. The pages are singletons, so
 		/// the last window lets go of its page before it closes.
@@ -20,9 +23,12 @@ namespace DseRdw.Tests
 		{
 			if (m_formMain != null)
 			{
+				m_formMain.panelView.Controls[0].Visible = false;
 				m_formMain.panelView.Controls.Clear();
 				m_formMain.Close();
 			}
+			// exports and files go to a folder of the test run
+			Directory.SetCurrentDirectory(Folder);
 			Global.IsExpert = false;
 			MyUserControl.m_bSingleStep = true;
 			m_formMain = new FormMain();
@@ -57,6 +63,29 @@ namespace DseRdw.Tests
 			formMain.treeView.SelectedNode = node;
 			Application.DoEvents();
 			return (MyUserControl)formMain.panelView.Controls[0];
+		}
+
+		public static string[] Texts(TreeNodeCollection nodes)
+		{
+			string[] astrText = new string[nodes.Count];
+			for (int i = 0; i < nodes.Count; i++)
+				astrText[i] = nodes[i].Text;
+			return astrText;
+		}
+
+		/// <summary>
+		/// The cells of a list, row by row
+		/// </summary>
+		public static string[][] Cells(ListView list)
+		{
+			string[][] aastrRow = new string[list.Items.Count][];
+			for (int i = 0; i < list.Items.Count; i++)
+			{
+				aastrRow[i] = new string[list.Items[i].SubItems.Count];
+				for (int j = 0; j < aastrRow[i].Length; j++)
+					aastrRow[i][j] = list.Items[i].SubItems[j].Text;
+			}
+			return aastrRow;
 		}
 
 		/// <summary>
