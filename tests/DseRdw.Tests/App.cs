@@ -16,16 +16,18 @@ namespace DseRdw.Tests
 		public static readonly string Folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "DseRdw.Tests")).FullName;
 
 		/// <summary>
-		/// A new main window on the shipped hardware, in user mode. The pages are singletons, so
-		/// the last window lets go of its page before it closes.
+		/// A new main window on the shipped hardware, in user mode, as a new start of the program:
+		/// the last window closes and the pages, singletons, are made anew
 		/// </summary>
 		public static FormMain Start()
 		{
 			if (m_formMain != null)
-			{
-				m_formMain.panelView.Controls[0].Visible = false;
-				m_formMain.panelView.Controls.Clear();
 				m_formMain.Close();
+			foreach (Type type in typeof(FormMain).Assembly.GetTypes())
+			{
+				FieldInfo instance = type.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (instance != null)
+					instance.SetValue(null, null);
 			}
 			// exports and files go to a folder of the test run
 			Directory.SetCurrentDirectory(Folder);
@@ -99,11 +101,15 @@ namespace DseRdw.Tests
 		}
 
 		/// <summary>
-		/// Text typed into a field
+		/// Lets the timers run until the condition holds, one second at the most
 		/// </summary>
-		public static void Type(Control control, string strText)
+		public static void Wait(Func<bool> condition)
 		{
-			control.Text = strText;
+			for (int i = 0; i < 20 && !condition(); i++)
+			{
+				System.Threading.Thread.Sleep(50);
+				Application.DoEvents();
+			}
 		}
 
 		/// <summary>
