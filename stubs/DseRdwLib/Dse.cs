@@ -21,7 +21,6 @@ namespace BelneVel.DseRdw
 		public uint Robruntime;
 		public ushort Order, Value, Error, ErrorState, ErrorCounter;
 
-		public bool HasDse { get { return Found; } }
 		public bool HasRdw { get { return RdwType != Rdw.EType.None; } }
 	}
 
@@ -76,7 +75,7 @@ namespace BelneVel.DseRdw
 		internal static Board WithDse(uint nDseBaseAdr)
 		{
 			Board board = At(nDseBaseAdr);
-			return board != null && board.HasDse ? board : null;
+			return board != null && board.Found ? board : null;
 		}
 
 		internal static void Recognize()
