@@ -29,9 +29,6 @@ namespace BelneVel.DseRdw
       else
         m_nRow = 0;
 
-      // enter the page first, as the Right key does, so that focusing the editor
-      // does not enter the page again
-      ucDpram.Select();
       this.BorderStyle = BorderStyle.FixedSingle;
       this.Font = ucDpram.listDpram.Font;
       ucDpram.listDpram.Controls.Add( this );

@@ -24,6 +24,7 @@ namespace BelneVel.DseRdw
 		public static bool		m_bSingleStep = true;
 		public System.Windows.Forms.Timer m_timer;
 		public static EventHandler	m_ehRefresh;
+		private bool			m_bEntering;
 
 		// SUPPORT
 		public MyUserControl()
@@ -111,6 +112,25 @@ namespace BelneVel.DseRdw
 
 		public virtual void ResetLanguageStrings()
 		{
+		}
+
+		/// <summary>
+		/// Under Mono, a page whose Enter handler selects one of its children is entered again by
+		/// that Select: the page is not entered again while it is being entered.
+		/// </summary>
+		protected override void OnEnter(EventArgs e)
+		{
+			if ( m_bEntering )
+				return;
+			m_bEntering = true;
+			try
+			{
+				base.OnEnter(e);
+			}
+			finally
+			{
+				m_bEntering = false;
+			}
 		}
 
 		protected override void OnVisibleChanged(EventArgs e)

@@ -23,9 +23,6 @@ namespace BelneVel.DseRdw
 			else
 				m_nIndex	= 0;
 
-			// enter the page first, as the Right key does, so that focusing the editor
-			// does not enter the page again
-			ucTable.Select();
 			// over the decimal column of the row
 			Rectangle rectRow = list.Items[m_nIndex].Bounds;
 			this.Bounds		= new Rectangle(rectRow.X + ucTable.TableIndex.Width, rectRow.Y, ucTable.TableDez.Width, rectRow.Height);

@@ -88,5 +88,19 @@ namespace DseRdw.Tests
 			App.Press(formMain, Keys.Left);
 			Assert.Same(formMain.treeView, formMain.ActiveControl);
 		}
+
+		[Fact]
+		public void AClickIntoAPageFocusesWhatWasClicked()
+		{
+			FormMain formMain = App.Start();
+			UCRdwTable page = (UCRdwTable)App.Open(formMain, "1. RDW2", "Table");
+
+			// a mouse click selects the control under the mouse, the page is entered on the way
+			page.listTable.Select();
+			Application.DoEvents();
+
+			Assert.Same(page.listTable, page.ActiveControl);
+			Assert.Same(page, formMain.ActiveControl);
+		}
 	}
 }
