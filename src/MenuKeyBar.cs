@@ -167,6 +167,8 @@ namespace BelneVel.DseRdw
 			m_formMain.CheckTestMenuItems();
 			AppendMenuItemsFunctions();
 			ResetLanguageStrings();
+			// no page or key of the other user group stays
+			m_formMain.ShowUserControl( UCSystemInfo.Instance( 0xD0000 ) );
 		}
 
 		private void OnLanguage( object sender, EventArgs e )

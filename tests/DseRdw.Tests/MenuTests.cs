@@ -32,6 +32,8 @@ namespace DseRdw.Tests
 
 			Assert.Equal("DSE-RDW-Tool", formMain.Text);
 			Assert.Null(formMain.menuKeyBar.buttonMK[1].ContextMenu);
+			Assert.IsType<UCSystemInfo>(formMain.panelView.Controls[0]);
+			Assert.Equal("", formMain.softKeyBar.buttonSK[2].Text);
 			App.Open(formMain, "1. RDW2", "Table");
 			Assert.Equal("", formMain.softKeyBar.buttonSK[2].Text);
 		}
