@@ -138,6 +138,16 @@ namespace BelneVel.DseRdw
 			// Standardverhalten
 			base.OnVisibleChanged(e);
 
+			// Under Mono, a list whose column texts were set while its page was hidden shows an
+			// empty header row until it is laid out again
+			if ( this.Visible )
+				foreach ( Control control in this.Controls )
+					if ( control is ListView )
+					{
+						( (ListView) control ).BeginUpdate();
+						( (ListView) control ).EndUpdate();
+					}
+
 			try
 			{
 				// das Hauptfenster ist das Fenster, das zwei Ebenen höher liegt
