@@ -45,9 +45,10 @@ namespace BelneVel.DseRdw
 			{
 				RegistryKey registryLocalMachine = Registry.CurrentUser;
 				RegistryKey registryGermanLanguage = registryLocalMachine.OpenSubKey( "Software\\LANDALIA Roboter GmbH\\Database" );
-				// If the key or value is missing, OpenSubKey or GetValue yields null, the next
-				// call throws, and the catch below falls back to English.
-				string key = registryGermanLanguage.GetValue( "Language" ).ToString();
+				// If the key is missing, OpenSubKey yields null, the next call throws, and the catch
+				// below falls back to English; a missing value reads as empty, which is English too.
+				string key = registryGermanLanguage.GetValue( "Language", "" ).ToString();
+				registryGermanLanguage.Close();
 				char[] param = { '0' };
 				// German language
 				if ( key.Trim( param ) == "7" )
@@ -347,7 +348,8 @@ namespace BelneVel.DseRdw
 
 		private void FormMain_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			// This pairs with DseRdwLib.Init in the constructor.
+			// This pairs with DseRdwLib.Init and StartInterruptCounter in the constructor.
+			m_timerInterrupt.Dispose();
 			DseRdwLib.Close();
 		}
 
@@ -359,9 +361,12 @@ namespace BelneVel.DseRdw
 		{
 			System.Timers.Timer timer = new System.Timers.Timer();
 			timer.Elapsed += new System.Timers.ElapsedEventHandler( this.SetInterruptCounter );
+			// The ticks come on the window's thread, which owns the status bar
+			timer.SynchronizingObject = this;
 			// At 100 ms, the counter panel is rebuilt ten times a second.
 			timer.Interval = 100;
 			timer.Start();
+			m_timerInterrupt = timer;
 		}
 
 		private void SetInterruptCounter( object source, System.Timers.ElapsedEventArgs e )
@@ -405,6 +410,7 @@ namespace BelneVel.DseRdw
 		public string m_strStatus;
 		public bool m_bDpramEditActive;
 		public KeybordHook m_keyboardHook;
+		private System.Timers.Timer m_timerInterrupt;
 
 		private System.Windows.Forms.StatusBarPanel statusBarPanelVersion;
 

@@ -16,6 +16,12 @@ namespace DseRdw.Tests
 			Assert.Equal("Ready", formMain.statusBarPanelText.Text);
 			Assert.Equal("Krc3", formMain.statusBarPanelController.Text);
 			Assert.StartsWith("Interrupt counter:", formMain.statusBarPanelInterrupt.Text);
+			// the counter is set on the window's thread, while it runs its messages
+			string strCounter = formMain.statusBarPanelInterrupt.Text;
+			System.Threading.Thread.Sleep(300);
+			Assert.Equal(strCounter, formMain.statusBarPanelInterrupt.Text);
+			App.Wait(() => formMain.statusBarPanelInterrupt.Text != strCounter);
+			Assert.NotEqual(strCounter, formMain.statusBarPanelInterrupt.Text);
 			UCSystemInfo ucSystemInfo = Assert.IsType<UCSystemInfo>(formMain.panelView.Controls[0]);
 			Assert.Equal("Opened", App.Field<TextBox>(ucSystemInfo, "tBDriver").Text);
 			Assert.Equal("MFC 2 (V2.3) Port: 0x300", ucSystemInfo.tBMfcType.Text);
