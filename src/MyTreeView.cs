@@ -375,9 +375,8 @@ namespace BelneVel.DseRdw
         // Only slots whose IDCode is not "----" and whose module text does not start with "Error"
         // get a node. This loop and the one at 366 must use the same test, or the array size and
         // the fill count disagree. The fixed bound of 12 means the array from Ibs.GetDevices needs
-        // at least 12 entries. Module.Substring(0, 5) throws when a module string is shorter than
-        // five characters.
-        if (aDevices[i].IDCode != "----" && aDevices[i].Module.Substring(0, 5) != "Error") nDevice++;
+        // at least 12 entries.
+        if (aDevices[i].IDCode != "----" && !aDevices[i].Module.StartsWith("Error")) nDevice++;
       }
 
       //----------------------------------------
@@ -388,7 +387,7 @@ namespace BelneVel.DseRdw
       // Second pass with the same filter as the counting loop. j only advances on a kept slot, so
       // the result array stays dense and in slot order.
       for (int i = 0; i < 12; i++) {
-        if (aDevices[i].IDCode != "----" && aDevices[i].Module.Substring(0, 5) != "Error") {
+        if (aDevices[i].IDCode != "----" && !aDevices[i].Module.StartsWith("Error")) {
           int nTempNo = aDevices[i].Number;
           int nKSDNo = aDevices[i].KSDNumber;
           String sTempDev = aDevices[i].Module;

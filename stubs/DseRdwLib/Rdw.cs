@@ -188,7 +188,7 @@ namespace BelneVel.DseRdw
 					continue;
 				aDevice[i].Number = i + 1;
 				aDevice[i].IDCode = i == 0 ? "11" : "12";
-				aDevice[i].Module = i == 0 ? "KPS600" : "KSD1-16";
+				aDevice[i].Module = i == 0 ? "KPS600" : "KSD1";
 				aDevice[i].KSDNumber = i;
 			}
 			return aDevice;

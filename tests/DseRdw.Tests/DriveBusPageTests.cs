@@ -9,14 +9,14 @@ namespace DseRdw.Tests
 		public void IbsDiagnosticsListTheDevicesAndTheirErrors()
 		{
 			FormMain formMain = App.Start();
-			Assert.Equal(new[] { "Diagnostics", "Error list", "01-KPS600", "02-KSD1-16", "03-KSD1-16", "04-KSD1-16", "05-KSD1-16", "06-KSD1-16", "07-KSD1-16" },
+			Assert.Equal(new[] { "Diagnostics", "Error list", "01-KPS600", "02-KSD1", "03-KSD1", "04-KSD1", "05-KSD1", "06-KSD1", "07-KSD1" },
 				App.Texts(formMain.treeView.Nodes[4].Nodes));
 
 			UCValueList page = (UCValueList)App.Open(formMain, "1. Drive bus", "Diagnostics");
 			Assert.IsType<UCDriveBusDiagnosticsIbs>(page);
 			Assert.Equal("1. Drive bus - Diagnostics", page.label.Text);
 			Assert.Equal(12, page.listValues.Items.Count);
-			Assert.Equal(new[] { "02", "KSD1-16", "12", "1" }, App.Cells(page.listValues)[1]);
+			Assert.Equal(new[] { "02", "KSD1", "12", "1" }, App.Cells(page.listValues)[1]);
 			Assert.Equal(new[] { "00", "-----", "----", "0" }, App.Cells(page.listValues)[11]);
 
 			Dse.EditDpram(0xD0000, 0x40 + 2, 0x0B21);
@@ -30,10 +30,10 @@ namespace DseRdw.Tests
 			FormMain formMain = App.Start();
 			Dse.EditDpram(0xD0000, 0x100 + 4 * 3 + 1, 0x00FF);
 
-			UCValueList page = (UCValueList)App.Open(formMain, "1. Drive bus", "03-KSD1-16");
+			UCValueList page = (UCValueList)App.Open(formMain, "1. Drive bus", "03-KSD1");
 
 			Assert.IsType<UCDriveBusDiagnosticsIbsKrc3Info>(page);
-			Assert.Equal("1. Drive bus - 03-KSD1-16", page.label.Text);
+			Assert.Equal("1. Drive bus - 03-KSD1", page.label.Text);
 			string[][] aastrCell = App.Cells(page.listValues);
 			Assert.Equal(new[] { "Number", "03" }, aastrCell[0]);
 			Assert.Equal(new[] { "ID code", "12" }, aastrCell[2]);
@@ -42,7 +42,7 @@ namespace DseRdw.Tests
 
 			formMain = App.StartExpert();
 			formMain.menuKeyBar.m_mITestKrc2.PerformClick();
-			Assert.IsType<UCDriveBusDiagnosticsIbsKrc2Info>(App.Open(formMain, "1. Drive bus", "03-KSD1-16"));
+			Assert.IsType<UCDriveBusDiagnosticsIbsKrc2Info>(App.Open(formMain, "1. Drive bus", "03-KSD1"));
 		}
 
 		[Fact]
