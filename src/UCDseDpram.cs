@@ -144,6 +144,12 @@ namespace BelneVel.DseRdw
         strShowFormat = "D5";
 
       for ( int i=0; i < 256; i++ )
+      {
+        // Column 0 is the row address on the board the control is bound to now
+        strValue = ( m_nDseBaseAdr + i * 16 ).ToString( "X5" );
+        if ( listDpram.Items[ i ].Text != strValue )
+          listDpram.Items[ i ].Text = strValue;
+
         for ( int j=1; j < 9; j++ )
         {
           // Each row shows 16 bytes as eight 16-bit words, and column j (1..8) maps to word i*8 +
@@ -155,6 +161,7 @@ namespace BelneVel.DseRdw
           if ( listDpram.Items[ i ].SubItems[ j ].Text != strValue )
             listDpram.Items[ i ].SubItems[ j ].Text = strValue;
         }
+      }
     }
     #endregion
 

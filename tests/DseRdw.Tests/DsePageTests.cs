@@ -45,7 +45,7 @@ namespace DseRdw.Tests
 			App.SoftKey(formMain, "Export");
 			string[] astrLine = File.ReadAllLines("c:\\krc\\roboter\\log\\DSE1DPRAM.log");
 			Assert.Equal(2 + 256, astrLine.Length);
-			Assert.StartsWith("00010\t00000\t-00002\t", astrLine[3]);
+			Assert.StartsWith("D0010\t00000\t-00002\t", astrLine[3]);
 			Assert.Equal("Log file written", formMain.statusBarPanelText.Text);
 		}
 
@@ -54,6 +54,7 @@ namespace DseRdw.Tests
 		{
 			FormMain formMain = App.StartExpert();
 			UCDseDpram page = (UCDseDpram)App.Open(formMain, "2. DSE PB", "DPRAM");
+			Assert.Equal("D1000", page.listDpram.Items[0].Text);
 
 			App.SoftKey(formMain, "Continuous");
 			Assert.False(formMain.softKeyBar.buttonSK[1].Enabled);
