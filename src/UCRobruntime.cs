@@ -94,9 +94,11 @@ namespace BelneVel.DseRdw
         /// </summary>
         private void SetRobRunTime()
         {
-            // uint.Parse throws on empty text, on a sign, on non-digits or on a value above
-            // 4294967295, and no write is attempted in that case.
-            uint nRobRunTime = uint.Parse(textBoxRobRunTime.Text);
+            // Empty text, a sign, non-digits or a value above 4294967295 are no runtime: no write
+            // is attempted, and the re-read in OnApplyRobRunTime shows what the board holds.
+            uint nRobRunTime;
+            if (uint.TryParse(textBoxRobRunTime.Text, out nRobRunTime) == false)
+                return;
 
             // The result of the write is not acted on; the value shown afterwards comes from the
             // re-read in OnApplyRobRunTime.

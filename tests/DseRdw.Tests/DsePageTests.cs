@@ -99,6 +99,11 @@ namespace DseRdw.Tests
 			App.Open(formMain, "1. DSE IBS", "Robot runtime");
 
 			Assert.Equal("4711", textBox.Text);
+
+			textBox.Text = "47a1";
+			App.SoftKey(formMain, "Apply");
+			Assert.Equal("4711", textBox.Text);
+			Assert.Equal(Cursors.Default, formMain.Cursor);
 		}
 
 		[Fact]
