@@ -339,6 +339,7 @@ namespace BelneVel.DseRdw
 			catch
 			{
 				labelMsg.Text += FormMain.GetLangString("keyMfcServoTestFileNotFound");
+				RestoreSUPI (DriveMode, DriveNumber, SUPIWatchdog, Log);
 				Log.Close();
 				return;
 			}

@@ -148,6 +148,13 @@ namespace DseRdw.Tests
 			Firmware.GetParameter(0xD0000, 0, 110, ref nWatchdog);
 			Assert.Equal(3u, nWatchdog);
 			Assert.Equal(ErrorCodes.NotInDownloadMode, Firmware.ClearSector(0xD0000, 0, 1));
+
+			// the file is gone when it is read again to be written
+			App.Field<Label>(page, "labelMsg").TextChanged += (sender, e) => { if (Message(page).EndsWith("Clearing sectors...\n")) File.Delete(textBox.Text); };
+			App.SoftKey(formMain, "Start");
+			Assert.EndsWith("Clearing sectors...\nFile not found", Message(page));
+			Firmware.GetParameter(0xD0000, 0, 110, ref nWatchdog);
+			Assert.Equal(3u, nWatchdog);
 		}
 
 		[Fact]
