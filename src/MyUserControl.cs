@@ -282,8 +282,13 @@ namespace BelneVel.DseRdw
 		protected override void Dispose( bool disposing )
 		{
 			if( disposing )
+			{
 				if (components != null)
 					components.Dispose();
+				// the timer of the continuous display is not one of the components
+				if (m_timer != null)
+					m_timer.Dispose();
+			}
 
 			base.Dispose( disposing );
 		}

@@ -74,6 +74,8 @@ namespace BelneVel.DseRdw
             if (Dse.AkkuPowerOff(m_nDseBaseAdr))
             {
             }
+            else
+                ((FormMain)Parent.Parent).SetStatus("keyDseBatteryPowerOffFailed");
         }
 
         public override void InitializeSoftKeys()

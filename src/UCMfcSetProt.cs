@@ -219,9 +219,8 @@ namespace BelneVel.DseRdw {
 				//again, if mode was not changed 
 				nErr = SetProt.ExitDownloadFirmwareMode(m_nDseBaseAdr);
 				if (nErr != 0) { 
-					// Replaces labelMsg, so the message set by the caller for the original error
-					// is lost.
-					labelMsg.Text = "\n\n" + FormMain.GetLangString("keyMfcSetProtDownloadExitFailed") + ": " + nErr.ToString("");
+					// Added below the message the caller set for the original error
+					labelMsg.Text += "\n\n" + FormMain.GetLangString("keyMfcSetProtDownloadExitFailed") + ": " + nErr.ToString("");
 				}
 			}
 		}
