@@ -155,7 +155,7 @@ namespace BelneVel.DseRdw
 
 			// read firmware file and get sectors
 			int FWErrorLine = 0;
-			// Seven entries, one per sector index. The clearing loop and the solvRoute names
+			// Seven entries, one per sector index. The clearing loop and the sector names
 			// depend on this count.
 			SectorInfoStruct[] SectorInfo = new SectorInfoStruct[7];
 			// First pass, with the flag false. It fills SectorInfo, which says which sectors get
@@ -303,21 +303,21 @@ namespace BelneVel.DseRdw
 			{
 				if(SectorInfo[Sector].Used != 0)
 				{
-					int SectorSCnC;
+					int SectorCommand;
 					switch(Sector)
 					{
-						case 0:  SectorSCnC = 0xB0;   break;
-						case 6:  SectorSCnC = 0xB6;   break;
-						default: SectorSCnC = Sector; break;
+						case 0:  SectorCommand = 0xB0;   break;
+						case 6:  SectorCommand = 0xB6;   break;
+						default: SectorCommand = Sector; break;
 					}
-					Status = Firmware.ClearSector (m_nDseBaseAdr, DriveNumber, SectorSCnC);
+					Status = Firmware.ClearSector (m_nDseBaseAdr, DriveNumber, SectorCommand);
 					if(Status != ErrorCodes.OK)
 					{
                         // Indexed by Sector (0..6). The eighth entry is never reached by this
                         // loop.
-                        string[] solvRoute = { "BOOT", "PARAM", "ADD_APP", "FPGA", "APP", "APP2", "BOOT_FPGA", "NONE" };
+                        string[] SectorNames = { "BOOT", "PARAM", "ADD_APP", "FPGA", "APP", "APP2", "BOOT_FPGA", "NONE" };
                         labelMsg.Text += string.Format(FormMain.GetLangString("keyMfcDnldFirmwareClearSectorError"),
-                                                                                                                    solvRoute[Sector], Status);
+                                                                                                                    SectorNames[Sector], Status);
                         labelMsg.Text += "\n";
 						RestoreSUPI (DriveMode, DriveNumber, SUPIWatchdog, Log);
 						Log.WriteLine("FirmwareClearSectorError Status: {0}", Status);
