@@ -114,7 +114,7 @@ namespace BelneVel.DseRdw
 			// This must follow creation of the tree and key bars, because it updates them.
 			ResetLanguageStrings();
 
-			ShowUserControl( UCSystemInfo.Instance( 851968u ) );
+			ShowUserControl( UCSystemInfo.Instance( 0xD0000u ) );
 
 			CheckTestMenuItems();
 

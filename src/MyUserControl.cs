@@ -56,9 +56,9 @@ namespace BelneVel.DseRdw
 
 			// 1 steht für ganz rechts
 			// Basisadresse DSE/RDW 0x0D0000
-			if ( m_nDseBaseAdr == 851968 ) strNum = "1";
+			if ( m_nDseBaseAdr == 0xD0000 ) strNum = "1";
 			// Basisadresse DSE/RDW 0x0D1000
-			if ( m_nDseBaseAdr == 856064 ) strNum = "2";
+			if ( m_nDseBaseAdr == 0xD1000 ) strNum = "2";
 
 			// HWType.NONE, or any value not listed here, returns an empty string.
 			switch ( this.hwType )

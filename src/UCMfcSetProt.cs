@@ -166,8 +166,8 @@ namespace BelneVel.DseRdw {
 					nErr = SetProt.GetParameter(m_nDseBaseAdr, nDrive * 3, 16265, ref mode);
 					if (nErr != 0) { labelMsg.Text = FormMain.GetLangString("keyMfcSetProtDriveModeError") + ": " + nErr; ErrorHandling(); return; }
 					// The low four bits of the mode are ignored. The remaining bits must equal
-					// 16384 before anything is written.
-					if ((mode & 0xfff0) != 16384) { labelMsg.Text = FormMain.GetLangString("keyMfcSetProtInvalidDriveMode") + ": 0x" + mode.ToString("X4"); ErrorHandling(); return;}
+					// 0x4000 before anything is written.
+					if ((mode & 0xfff0) != 0x4000) { labelMsg.Text = FormMain.GetLangString("keyMfcSetProtInvalidDriveMode") + ": 0x" + mode.ToString("X4"); ErrorHandling(); return;}
 
 					//Writing to drive serial number
 					labelMsg.Text = FormMain.GetLangString("keyMfcSetProtSetSN") + " " + nSN + "\n\n";

@@ -202,9 +202,9 @@ namespace BelneVel.DseRdw
 			string strDez;
 			string strHex;
 			string strDescr;
-			// The base address picks the axis number in the file name: 851968 gives RDW1Table.log
+			// The base address picks the axis number in the file name: 0xD0000 gives RDW1Table.log
 			// and any other address gives RDW2Table.log.
-			if (m_nDseBaseAdr == 851968u)
+			if (m_nDseBaseAdr == 0xD0000u)
 				nAxis = 1;
 			else
 				nAxis = 2;
