@@ -43,15 +43,14 @@ namespace BelneVel.DseRdw
 			// Determine language
 			try
 			{
-				RegistryKey registryLocalMachine = Registry.CurrentUser;
-				RegistryKey registryGermanLanguage = registryLocalMachine.OpenSubKey( "Software\\LANDALIA Roboter GmbH\\Database" );
+				RegistryKey registryCurrentUser = Registry.CurrentUser;
+				RegistryKey registryGermanLanguage = registryCurrentUser.OpenSubKey( "Software\\LANDALIA Roboter GmbH\\Database" );
 				// If the key is missing, OpenSubKey yields null, the next call throws, and the catch
 				// below falls back to English; a missing value reads as empty, which is English too.
 				string key = registryGermanLanguage.GetValue( "Language", "" ).ToString();
 				registryGermanLanguage.Close();
-				char[] param = { '0' };
 				// German language
-				if ( key.Trim( param ) == "7" )
+				if ( key.Trim( '0' ) == "7" )
 				{
 					Thread.CurrentThread.CurrentUICulture = new CultureInfo( "de" );
 					isGerman = true;
@@ -68,12 +67,9 @@ namespace BelneVel.DseRdw
 				isGerman = false;
 			}
 
-			ResourceManager resourcemanager_strings;
-			
 			// GetLangString reads this static manager, so it has to be assigned before SetTitleBar
 			// or any other lookup.
-			resourcemanager_strings = new ResourceManager( "BelneVel.DseRdw.Language.StringsDseRdw", this.GetType().Assembly );
-			Language = resourcemanager_strings;
+			Language = new ResourceManager( "BelneVel.DseRdw.Language.StringsDseRdw", this.GetType().Assembly );
 
 			SetTitleBar();
 
@@ -233,8 +229,8 @@ namespace BelneVel.DseRdw
 					// F2 maps to index 0 and F8 to index 6, covering the seven soft keys. KeyData
 					// includes modifiers, so Shift+F2 matches no case. The pressed look is set
 					// before the click and cleared in OnKeyUp.
-					this.softKeyBar.buttonSK[ (short) e.KeyData - (short) Keys.F2 ].OnButtonPressed();
-					this.softKeyBar.buttonSK[ (short) e.KeyData - (short) Keys.F2 ].PerformClick();
+					this.softKeyBar.buttonSK[ e.KeyData - Keys.F2 ].OnButtonPressed();
+					this.softKeyBar.buttonSK[ e.KeyData - Keys.F2 ].PerformClick();
 				break;
 				case Keys.Left:
 					// Dpram-Edit left key press handling exceptional case
@@ -259,7 +255,7 @@ namespace BelneVel.DseRdw
 				case Keys.F6:
 				case Keys.F7:
 				case Keys.F8:
-					this.softKeyBar.buttonSK[ (short) e.KeyData - (short) Keys.F2 ].OnButtonReleased();
+					this.softKeyBar.buttonSK[ e.KeyData - Keys.F2 ].OnButtonReleased();
 				break;
 			}
 			

@@ -373,7 +373,7 @@ namespace BelneVel.DseRdw
       int nDevice = 0;
       for (int i = 0; i < 12; i++) {
         // Only slots whose IDCode is not "----" and whose module text does not start with "Error"
-        // get a node. This loop and the one at 366 must use the same test, or the array size and
+        // get a node. This loop and the one below must use the same test, or the array size and
         // the fill count disagree. The fixed bound of 12 means the array from Ibs.GetDevices needs
         // at least 12 entries.
         if (aDevices[i].IDCode != "----" && !aDevices[i].Module.StartsWith("Error")) nDevice++;
@@ -556,11 +556,9 @@ namespace BelneVel.DseRdw
       //------------------
       String sMethod = "Instance";
       //------------------
-      int nBindingFlags = (int) BindingFlags.InvokeMethod;
-      //------------------
       object[] oaParams = new object[] {node.ucDseBaseAdr};
       //------------------
-      MyUserControl uc = (MyUserControl) type.InvokeMember(sMethod, (BindingFlags) nBindingFlags, null, null, oaParams);
+      MyUserControl uc = (MyUserControl) type.InvokeMember(sMethod, BindingFlags.InvokeMethod, null, null, oaParams);
 
       //---------------------------------------
       if (node.idCode != "") uc.SetParameter(node.moduleNo, node.idCode, node.ksdNo, node.device);

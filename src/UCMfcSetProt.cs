@@ -181,12 +181,12 @@ namespace BelneVel.DseRdw {
 					//Writing to drive model 
 					labelMsg.Text = FormMain.GetLangString("keyMfcSetProtSetModel") + " " + asParam[0] + "\n\n";
 					for (int i=0 ; i<3 ; i++) {
-						nErr = SetProt.SetParameter(m_nDseBaseAdr, nDrive * 3 + i, 1, (int)param[i]);
+						nErr = SetProt.SetParameter(m_nDseBaseAdr, nDrive * 3 + i, 1, param[i]);
 						if (nErr != 0) { labelMsg.Text = FormMain.GetLangString("keyMfcSetProtSetDriveModelnumError") + ": "+ nErr.ToString(""); ErrorHandling(); return; }
 					}
 
 					//Write to Flash
-					nErr = SetProt.SetParameter(m_nDseBaseAdr, nDrive * 3 + 1, (int)0x100, 1);
+					nErr = SetProt.SetParameter(m_nDseBaseAdr, nDrive * 3 + 1, 0x100, 1);
 					if (nErr != 0) { labelMsg.Text = FormMain.GetLangString("keyMfcSetProtSaveToFlashError") + ": " + nErr.ToString(""); ErrorHandling(); return; }
 
 					//Quit Download Firmware-Mode
