@@ -71,10 +71,7 @@ namespace BelneVel.DseRdw
         private void ShutOffBattery()
         {
             // Switches off the module at the address passed in the most recent Instance call.
-            if (Dse.AkkuPowerOff(m_nDseBaseAdr))
-            {
-            }
-            else
+            if (!Dse.AkkuPowerOff(m_nDseBaseAdr))
                 ((FormMain)Parent.Parent).SetStatus("keyDseBatteryPowerOffFailed");
         }
 

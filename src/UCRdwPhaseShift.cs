@@ -70,9 +70,6 @@ namespace BelneVel.DseRdw
 			// The display shows whatever text the returned value converts to, so a read result of
 			// "?" stays in the box as it is.
 			textBoxPhaseShift.Text = Rdw.GetRdwPhase(m_nDseBaseAdr, true).ToString();
-			if (textBoxPhaseShift.Text != "?")
-			{
-			}
 		}
 
 		private void SetRdwPhase()
@@ -81,9 +78,7 @@ namespace BelneVel.DseRdw
 			// Non-numeric input is dropped without sending anything to the converter.
 			if (!Int32.TryParse(textBoxPhaseShift.Text, out nValue))
 				return;
-			if ( Rdw.SetRdwPhase(m_nDseBaseAdr, nValue) )
-			{
-			}
+			Rdw.SetRdwPhase(m_nDseBaseAdr, nValue);
 		}
 
 		public override void InitializeSoftKeys()

@@ -102,10 +102,7 @@ namespace BelneVel.DseRdw
 
             // The result of the write is not acted on; the value shown afterwards comes from the
             // re-read in OnApplyRobRunTime.
-            if (Rdw.SetRobruntime(this.m_nDseBaseAdr, nRobRunTime) == true)
-            {
-
-            }
+            Rdw.SetRobruntime(this.m_nDseBaseAdr, nRobRunTime);
         }
 
         /// <summary>
