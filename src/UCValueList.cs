@@ -94,7 +94,9 @@ namespace BelneVel.DseRdw
 			label.Text = GetLabelString(m_strTitleKey);
 			for (int i = 0; i < m_astrColumnKey.Length; i++)
 				listValues.Columns[i].Text = FormMain.GetLangString(m_astrColumnKey[i]);
-			RefillList();
+			// the rows carry translated captions; a hidden page reads its rows when it is shown
+			if (Visible)
+				RefillList();
 		}
 
 		protected override void OnVisibleChanged(EventArgs e)
